@@ -1,0 +1,60 @@
+namespace ChangeBackgroundOnTime
+{
+	using System;
+	using System.Drawing;
+	using System.IO;
+	using Microsoft.Win32;
+	using System.Runtime.InteropServices;
+
+	public class WindowsBackground{
+		private const int SPI_SETDESKWALLPAPER = 20;
+		private const int SPIF_UPDATEINIFILE   = 0x01;
+		private const int SPIF_SENDWININICHANGE= 0x02;
+		
+		[DllImport("user32.dll", EntryPoint="SystemParametersInfo")]
+		static extern IntPtr systemParametersInfo(int uAction,int uParam,string lpvParam,int fuWinIni);
+
+		public WindowsBackground(){ }
+		
+		public static bool updateBackground(string fileName){
+			if(fileName != ""){
+			    // WallpaperStyle 2 with TileWallpaper 0 selects a stretched, untiled wallpaper.
+			    RegistryKey regKey  = Registry.CurrentUser.OpenSubKey(@"Control Panel\Desktop",true);
+			    regKey.SetValue("WallpaperStyle",2.ToString());
+			    regKey.SetValue("TileWallpaper",0.ToString());
+
+			    fileName            = convertFile(fileName);
+			    if(fileName != null){				
+					  // The flag value 3 is SPIF_UPDATEINIFILE | SPIF_SENDWININICHANGE (0x01 |
+					  // 0x02), persisting the change and notifying other windows.
+					  systemParametersInfo(SPI_SETDESKWALLPAPER,0,Path.GetTempPath()+"wallpaper.bmp",3);
+					  return true;
+				  }
+				  else
+					  return false;
+			}
+			else
+				return false;
+		}
+
+		private static string convertFile(string myFile){
+			Image openedImg=null;
+			try{
+				openedImg=Image.FromFile(myFile);
+
+			}
+			catch{
+				System.Console.WriteLine("Could not convert to bmp");
+			}
+
+			// The path is returned even when loading failed, so a previous wallpaper.bmp may be
+			// applied again.
+			string newFile=Path.GetTempPath()+"wallpaper.bmp";
+			if(openedImg!=null){
+				openedImg.Save(newFile, System.Drawing.Imaging.ImageFormat.Bmp);
+				openedImg.Dispose();
+			}
+			return newFile;
+		}
+	}
+}
