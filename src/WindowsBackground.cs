@@ -22,6 +22,7 @@ namespace ChangeBackgroundOnTime
 			    RegistryKey regKey  = Registry.CurrentUser.OpenSubKey(@"Control Panel\Desktop",true);
 			    regKey.SetValue("WallpaperStyle",2.ToString());
 			    regKey.SetValue("TileWallpaper",0.ToString());
+			    regKey.Close();
 
 			    fileName            = convertFile(fileName);
 			    if(fileName != null){				

@@ -71,6 +71,7 @@ namespace ChangeBackgroundOnTime
 			using(MainForm form = startWithSavedFolder())
 				click(form, "Change Now");
 			assertWallpaperIsBmpOfAPicture();
+			desktop = Registry.CurrentUser.OpenSubKey(@"Control Panel\Desktop");
 			Assert.Equal("2", desktop.GetValue("WallpaperStyle"));
 			Assert.Equal("0", desktop.GetValue("TileWallpaper"));
 		}
