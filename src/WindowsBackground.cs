@@ -48,14 +48,13 @@ namespace ChangeBackgroundOnTime
 				System.Console.WriteLine("Could not convert to bmp");
 			}
 
-			// The path is returned even when loading failed, so a previous wallpaper.bmp may be
-			// applied again.
+			// Null is returned when loading failed, so updateBackground applies no wallpaper.
 			string newFile=Path.GetTempPath()+"wallpaper.bmp";
 			if(openedImg!=null){
 				openedImg.Save(newFile, System.Drawing.Imaging.ImageFormat.Bmp);
 				openedImg.Dispose();
 			}
-			return newFile;
+			return openedImg!=null ? newFile : null;
 		}
 	}
 }

@@ -106,6 +106,7 @@ namespace ChangeBackgroundOnTime
 		[Fact]
 		public void noPictureLeavesTheWallpaperAlone(){
 			Assert.False(WindowsBackground.updateBackground(""));
+			Assert.False(WindowsBackground.updateBackground(Path.Combine(pictures, "c.txt")));
 			InitializeStart.setCurrentFolder(Directory.CreateDirectory("empty").FullName);
 			InitializeStart.runBackChange();
 			Assert.False(File.Exists(wallpaper));
