@@ -20,15 +20,14 @@ namespace ChangeBackgroundOnTime
 			if(fileName != ""){
 			    // WallpaperStyle 2 with TileWallpaper 0 selects a stretched, untiled wallpaper.
 			    RegistryKey regKey  = Registry.CurrentUser.OpenSubKey(@"Control Panel\Desktop",true);
-			    regKey.SetValue("WallpaperStyle",2.ToString());
-			    regKey.SetValue("TileWallpaper",0.ToString());
+			    regKey.SetValue("WallpaperStyle","2");
+			    regKey.SetValue("TileWallpaper","0");
 			    regKey.Close();
 
 			    fileName            = convertFile(fileName);
 			    if(fileName != null){				
-					  // The flag value 3 is SPIF_UPDATEINIFILE | SPIF_SENDWININICHANGE (0x01 |
-					  // 0x02), persisting the change and notifying other windows.
-					  systemParametersInfo(SPI_SETDESKWALLPAPER,0,Path.GetTempPath()+"wallpaper.bmp",3);
+					  // Persists the change and notifies other windows.
+					  systemParametersInfo(SPI_SETDESKWALLPAPER,0,fileName,SPIF_UPDATEINIFILE | SPIF_SENDWININICHANGE);
 					  return true;
 				  }
 				  else
