@@ -29,11 +29,11 @@ namespace ChangeBackgroundOnTime
 
 		       if(!Directory.Exists("./data"))
 			     return "";
-		       if(!File.Exists("./data/dirInfo.ini"))
+		       if(!File.Exists(iniFile))
 			      return "";
 
 			try{
-				fr = new StreamReader("./data/dirInfo.ini");
+				fr = new StreamReader(iniFile);
 
 				// Read from the file 
 				savedInfo=fr.ReadLine();
@@ -47,7 +47,7 @@ namespace ChangeBackgroundOnTime
 			if(savedInfo == null)
 				return "";
 
-			return savedInfo.ToString();
+			return savedInfo;
 		}
 
 		/// <summary>
@@ -68,7 +68,7 @@ namespace ChangeBackgroundOnTime
 			}
 			try{
 
-			fw= new StreamWriter("./data/dirInfo.ini");      
+			fw= new StreamWriter(iniFile);      
 			// Write to the file 
 			fw.WriteLine(storeDir);
 			// Close the stream
