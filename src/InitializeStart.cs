@@ -24,7 +24,6 @@ namespace ChangeBackgroundOnTime
 		// An empty list means no folder has been set or no JPEGs were found, so the wallpaper is
 		// left unchanged.
 		if(fileNames != null && fileNames.Count != 0){
-			fileToUse=null;
 			fileToUse=RandomGenerator.getRandFileInDir(fileNames);
 			if(fileToUse != "")
 				WindowsBackground.updateBackground(fileToUse);
@@ -39,8 +38,8 @@ namespace ChangeBackgroundOnTime
 	    if(pathToSearch != "" && Directory.Exists(pathToSearch)){
 		    string[] subDirectories = Directory.GetDirectories(pathToSearch);
 		    foreach(string eachSub in subDirectories){
-			    string[] jpgFilesWClass= Directory.GetFiles(eachSub,"*.jpg");
-			    foreach(string eachFile in jpgFilesWClass)
+			    string[] jpgFiles= Directory.GetFiles(eachSub,"*.jpg");
+			    foreach(string eachFile in jpgFiles)
 				    fileNames.Add(eachFile);
 		      getFilesRecursive(eachSub);
 		   }
