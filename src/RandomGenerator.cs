@@ -11,9 +11,9 @@ namespace ChangeBackgroundOnTime
 		/// <summary>
 		/// Callers must pass a non-empty list, since an empty one yields index 0 and fails.
 		/// </summary>
-		public static string getRandFileInDir(ArrayList dirList){
-			if(dirList != null)
-				return (string) dirList[getRandomLowerThan(dirList.Count)];
+		public static string getRandFileInDir(ArrayList fileList){
+			if(fileList != null)
+				return (string) fileList[getRandomLowerThan(fileList.Count)];
 
 			return "";
 		}
